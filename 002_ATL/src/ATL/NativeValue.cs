@@ -1,0 +1,33 @@
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using Microsoft.VisualC;
+
+namespace ATL
+{
+    /// <summary>
+    /// Size fixes the native layout at 4 bytes. The struct has no managed fields, so its contents
+    /// are reached only through the native helpers below.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 4)]
+    [DebugInfoInPDB, MiscellaneousBits(64), NativeCppClass]
+    internal struct NativeValue
+    {
+        /// <summary>
+        /// Copies the native value from _that_ref into pThis. Both pointers must refer to valid
+        /// instances.
+        /// </summary>
+        [SpecialName]
+        public static unsafe void
+            CopyFrom(NativeValue* pThis, NativeValue* _that_ref) =>
+            Module1.xm(pThis, _that_ref);
+
+        /// <summary>
+        /// Releases what pThis holds. Call it once per instance, and do not use the instance
+        /// afterwards.
+        /// </summary>
+        [SpecialName]
+        public static unsafe void
+            Release(NativeValue* pThis) =>
+            Module1.xn(pThis);
+    }
+}
