@@ -177,8 +177,8 @@ namespace Seagull.Security
             }
             account = new UserAccount();
             // set account type from className
-            account.AccountType = className == Win32_UserAccount ? AccountType.User : AccountType.Group;
-            if (account.AccountType == AccountType.User)
+            account.AccountType = className == Win32_UserAccount ? SecurityAccountType.User : SecurityAccountType.Group;
+            if (account.AccountType == SecurityAccountType.User)
             {
                 // retrieve full users name
                 object fullName = mObject["FullName"];

@@ -6,7 +6,7 @@ using System.IO;
 using System.Security.Principal;
 using System.Drawing;
 using Microsoft.Win32;
-using BtSystem.Client;
+using Seagull.BtSystem.Client;
 using System.Management;
 using Seagull.Security.Interop;
 
@@ -356,7 +356,7 @@ namespace Seagull.Security
                 {
                     SecurityXmlDoc doc = null;
                     string error = null;
-                    doc = StorageManager.GetSecurityXmlFile(fileName, out error);
+                    doc = StorageManager.GetSecurityXmlFile(fileName, ref error);
                     if (doc == null)
                     {
                         SeagullMessage.Show(SeagullMessage.MsgNum.MSG1002, error);
@@ -399,7 +399,7 @@ namespace Seagull.Security
                 string error = null;
                 if (SystemDatabase.Configured)
                 {
-                    if (!SystemDatabase.CanConnect(out error))
+                    if (!SystemDatabase.CanConnect(ref error))
                     {
                         SeagullMessage.Show(SeagullMessage.MsgNum.MSG1008, error);
                         return false;
@@ -412,7 +412,7 @@ namespace Seagull.Security
                         return true;
                     }
                     SecurityXmlDoc doc = null;
-                    doc = SystemDatabase.GetSecurityXmlDocument(out error);
+                    doc = SystemDatabase.GetSecurityXmlDocument(ref error);
                     if (doc == null)
                     {
                         SeagullMessage.Show(SeagullMessage.MsgNum.MSG1010, error);

@@ -30,7 +30,7 @@ namespace Seagull.Security
         /// </summary>
         public bool Show(System.IntPtr parent)
         {
-            return Show(new WindowWrapper(parent));
+            return Show(new WindowsHandle(parent));
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Seagull.Security
         string _sid = string.Empty;
         string _caption = string.Empty;
         string _domain = string.Empty;
-        AccountType _type;
+        SecurityAccountType _type;
         #region Public Methods
 
         public string Name
@@ -44,7 +44,7 @@ namespace Seagull.Security
             set { _domain = value; }
         }
 
-        public AccountType AccountType
+        public SecurityAccountType AccountType
         {
             get { return _type; }
             set { _type = value; }
