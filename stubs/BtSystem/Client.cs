@@ -18,7 +18,7 @@ namespace Seagull.BtSystem.Network
             Host = host;
         }
 
-        public string Host { get; private set; }
+        public string Host { get; }
     }
 }
 

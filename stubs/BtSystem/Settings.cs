@@ -23,17 +23,11 @@ namespace Seagull.BtSystem
         /// <summary>
         /// Object URI of the IDataServices singleton.
         /// </summary>
-        public string DataServiceSingleton
-        {
-            get { return "DataServices"; }
-        }
+        public string DataServiceSingleton => "DataServices";
 
         /// <summary>
-        /// Milliseconds a client waits to connect.
+        /// Milliseconds a client waits to connect (Mono's IPC channel ignores it).
         /// </summary>
-        public int IpcChannelConnectionTimeout
-        {
-            get { return 5000; }
-        }
+        public int IpcChannelConnectionTimeout => 5000;
     }
 }

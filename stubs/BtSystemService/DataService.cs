@@ -18,6 +18,9 @@ namespace Seagull.BtSystem.Service
         /// </summary>
         public const int StoreVersion = 2;
 
+        private const string MessageLog = "messages.log", SecurityLog = "security.log", ConfiguredMarker = "configured",
+            VersionFile = "version", Images = "Images", Data = "Data";
+
         private static readonly object _lock = new object();
         private readonly string _folder;
 
@@ -26,22 +29,15 @@ namespace Seagull.BtSystem.Service
             _folder = folder;
         }
 
-        private string MessageLogFile { get { return Path.Combine(_folder, "messages.log"); } }
-        private string SecurityLogFile { get { return Path.Combine(_folder, "security.log"); } }
-        private string ConfiguredFile { get { return Path.Combine(_folder, "configured"); } }
-        private string VersionFile { get { return Path.Combine(_folder, "version"); } }
-        private string ImageFolder { get { return Path.Combine(_folder, "Images"); } }
-        private string DataFolder { get { return Path.Combine(_folder, "Data"); } }
-
         /// <summary>
-        /// Creates the store (stamped with StoreVersion) when the folder has none.
+        /// Creates the store, stamped with StoreVersion, unless the folder holds one.
         /// </summary>
         public void CreateStore()
         {
-            Directory.CreateDirectory(ImageFolder);
-            Directory.CreateDirectory(DataFolder);
-            if (!File.Exists(VersionFile))
-                File.WriteAllText(VersionFile, StoreVersion.ToString());
+            Directory.CreateDirectory(In(Images));
+            Directory.CreateDirectory(In(Data));
+            if (!File.Exists(In(VersionFile)))
+                File.WriteAllText(In(VersionFile), StoreVersion.ToString());
         }
 
         /// <summary>
@@ -52,19 +48,25 @@ namespace Seagull.BtSystem.Service
             return null;
         }
 
-        #region IDataServices
+        private string In(string name)
+        {
+            return Path.Combine(_folder, name);
+        }
+
+        private int Lines(string name)
+        {
+            return File.Exists(In(name)) ? File.ReadLines(In(name)).Count() : 0;
+        }
+
+        #region IDataServices, IServerProperties
 
         public IServerProperties GetProperties() { return this; }
         public IMessageLog GetMessageLog() { return this; }
         public IBtPrintJob GetBtPrintJob() { return this; }
 
-        #endregion
-
-        #region IServerProperties
-
         public bool IsDbUpgradeRequired(object context)
         {
-            return int.Parse(File.ReadAllText(VersionFile)) < StoreVersion;
+            return int.Parse(File.ReadAllText(In(VersionFile))) < StoreVersion;
         }
 
         public string GetServiceProperties(bool extended, int options, object context)
@@ -73,11 +75,11 @@ namespace Seagull.BtSystem.Service
             {
                 XmlDataService properties = new XmlDataService();
                 properties.Folder = _folder;
-                properties.StoreVersion = int.Parse(File.ReadAllText(VersionFile));
-                properties.Configured = File.Exists(ConfiguredFile);
-                properties.Messages = File.Exists(MessageLogFile) ? File.ReadLines(MessageLogFile).Count() : 0;
-                properties.Images = Directory.GetFiles(ImageFolder).Length;
-                properties.SecurityEvents = File.Exists(SecurityLogFile) ? File.ReadLines(SecurityLogFile).Count() : 0;
+                properties.StoreVersion = int.Parse(File.ReadAllText(In(VersionFile)));
+                properties.Configured = File.Exists(In(ConfiguredMarker));
+                properties.Messages = Lines(MessageLog);
+                properties.Images = Directory.GetFiles(In(Images)).Length;
+                properties.SecurityEvents = Lines(SecurityLog);
                 return properties.Serialize();
             }
         }
@@ -86,20 +88,17 @@ namespace Seagull.BtSystem.Service
 
         #region IMessageLog, IBtPrintJob, ISecurityLog
 
-        /// <summary>
-        /// Appends the message, one line each.
-        /// </summary>
         public void LogMessageXml(string xml, object context)
         {
             lock (_lock)
-                File.AppendAllText(MessageLogFile, xml + Environment.NewLine);
+                File.AppendAllText(In(MessageLog), xml + Environment.NewLine);
         }
 
         public void LogLabelImage(Guid printJobGuid, byte[] image, string imageFormatType, int pageNumber, int labelNumber, object context)
         {
             string name = string.Format("{0}_p{1}_l{2}.{3}", printJobGuid, pageNumber, labelNumber, imageFormatType.TrimStart('.'));
             lock (_lock)
-                File.WriteAllBytes(Path.Combine(ImageFolder, name), image);
+                File.WriteAllBytes(Path.Combine(In(Images), name), image);
         }
 
         public void LogSecurityEvent(int action, int application, string user, bool overridePrompt, bool signaturePrompt,
@@ -108,7 +107,7 @@ namespace Seagull.BtSystem.Service
             string line = string.Join("\t", DateTime.Now.ToString("s"), action, application, user, overridePrompt,
                 signaturePrompt, promptUser, promptResult, allowed);
             lock (_lock)
-                File.AppendAllText(SecurityLogFile, line + Environment.NewLine);
+                File.AppendAllText(In(SecurityLog), line + Environment.NewLine);
         }
 
         #endregion
@@ -117,7 +116,7 @@ namespace Seagull.BtSystem.Service
 
         public byte[] GetData(string name, object context)
         {
-            string file = Path.Combine(DataFolder, name);
+            string file = Path.Combine(In(Data), name);
             lock (_lock)
                 return File.Exists(file) ? File.ReadAllBytes(file) : null;
         }
@@ -125,21 +124,21 @@ namespace Seagull.BtSystem.Service
         public void SaveData(string name, byte[] data, object context)
         {
             lock (_lock)
-                File.WriteAllBytes(Path.Combine(DataFolder, name), data);
+                File.WriteAllBytes(Path.Combine(In(Data), name), data);
         }
 
         public bool CanConnect(ref string errMsg, object context)
         {
-            if (File.Exists(ConfiguredFile))
-                return true;
-
-            errMsg = "The system database is not configured.";
-            return false;
+            bool configured;
+            GetConnectionString(out configured);
+            if (!configured)
+                errMsg = "The system database is not configured.";
+            return configured;
         }
 
         public string GetConnectionString(out bool configured)
         {
-            configured = File.Exists(ConfiguredFile);
+            configured = File.Exists(In(ConfiguredMarker));
             return "Data Source=" + _folder;
         }
 
@@ -149,7 +148,7 @@ namespace Seagull.BtSystem.Service
         public void Configure(string langCode)
         {
             lock (_lock)
-                File.WriteAllText(ConfiguredFile, langCode ?? "");
+                File.WriteAllText(In(ConfiguredMarker), langCode ?? "");
         }
 
         #endregion
