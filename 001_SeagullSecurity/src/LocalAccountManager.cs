@@ -104,9 +104,9 @@ namespace Seagull.Security
                 // filter by name
                 condition += string.Format(NamePatternCondition, EscapeWqlValue(name));
             }
-            SelectQuery sq = new SelectQuery(className, condition);
             try
             {
+                SelectQuery sq = new SelectQuery(className, condition);
                 ManagementObjectSearcher mos = new ManagementObjectSearcher(sq);
                 string caption;
                 foreach (ManagementObject mObject in mos.Get())

@@ -51,11 +51,9 @@ namespace Seagull.Security
             // 
             // labelText
             // 
-            this.labelText.AutoSize = true;
             this.labelText.Location = new System.Drawing.Point(72, 12);
-            this.labelText.MaximumSize = new System.Drawing.Size(340, 0);
-            this.labelText.MinimumSize = new System.Drawing.Size(0, 48);
             this.labelText.Name = "labelText";
+            this.labelText.Size = new System.Drawing.Size(340, 48);
             this.labelText.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // flowLayoutPanelButtons
@@ -125,10 +123,19 @@ namespace Seagull.Security
             }
             this.AcceptButton = first;
             this.ActiveControl = first;
+        }
 
-            // The form grows with the text; the buttons stay docked below it.
+        /// <summary>
+        /// The form grows with the text, measured once the form is scaled to its font.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Size text = TextRenderer.MeasureText(labelText.Text, labelText.Font,
+                new Size(labelText.Width, int.MaxValue), TextFormatFlags.WordBreak);
+            labelText.Height = Math.Max(text.Height, pictureBoxIcon.Height);
             this.ClientSize = new Size(this.ClientSize.Width,
-                Math.Max(this.labelText.Bottom, this.pictureBoxIcon.Bottom) + 12 + this.flowLayoutPanelButtons.Height);
+                labelText.Bottom + pictureBoxIcon.Top + flowLayoutPanelButtons.Height);
         }
 
         private Button AddButton(string text, DialogResult result, string[] buttonTexts, int index)

@@ -29,6 +29,7 @@ namespace Seagull.Security
             _userRightsPage = new UserRightsPage();
             _userRightsPage.Modified += new ModifiedEventHandler(Page_Modified);
             AddPage(this.tabPageUserRights, _userRightsPage);
+            CreateHandles(_userRightsPage);
             if (Licensing.IsFeatureLicensed(Licensing.SecurityFeature.Logging))
             {
                 _digitalSignaturePage = new DigitalSignaturePage();
@@ -82,6 +83,19 @@ namespace Seagull.Security
         {
             page.Dock = DockStyle.Fill;
             tabPage.Controls.Add(page);
+        }
+
+        /// <summary>
+        /// Mono's ListView reports no selected items until its handle exists, and
+        /// UserRightsPage.DataIn reads back the selection it has just set.
+        /// </summary>
+        private static void CreateHandles(Control control)
+        {
+            IntPtr handle = control.Handle;
+            foreach (Control child in control.Controls)
+            {
+                CreateHandles(child);
+            }
         }
         #endregion
 
