@@ -31,6 +31,7 @@ namespace Security.Tests
         {
             _service.Kill();
             _service.WaitForExit();
+            Directory.Delete(Store, true);
         }
     }
 
@@ -79,18 +80,22 @@ namespace Security.Tests
         public void DatabaseStorageKeepsTheSettingsInTheService()
         {
             Settings.Reset();
-            SystemDatabase.Refresh();
+            SecurityXmlDoc doc = Settings.Enabled(Settings.Entry("Database", SecurityAccountType.Group, "S-1-5-32-999"));
+            doc.EncryptionKeys.Keys.Add(new EncryptionKey("secret", "local key"));
+            ModifyStorageSecurityForm form = new ModifyStorageSecurityForm(false, Seagull.Security.BtEdition.EnterprisePrintServer);
+            form.DataIn(null, doc);
+            Ui.Show(form);
             string error = null;
             Assert.False(SystemDatabase.CanConnect(ref error));
 
-            SystemDatabase.RunDatabaseSetup(IntPtr.Zero, "en");
-            Assert.True(SystemDatabase.Configured);
-            Assert.False(SystemDatabase.HasSettings);
+            Ui.Get<System.Windows.Forms.RadioButton>(form, "radioButtonSystemDatabase").Checked = true;
+            Ui.Click(form, "buttonDatabaseSetup");
+            Func<string> message = Ui.Answer(System.Windows.Forms.DialogResult.OK);
+            Ui.Click(form, "buttonOK");
 
-            SecurityXmlDoc doc = Settings.Enabled(Settings.Entry("Database", SecurityAccountType.Group, "S-1-5-32-999"));
-            doc.SecurityStorage.Method = "Database";
-            doc.EncryptionKeys.Keys.Add(new EncryptionKey("secret", "local key"));
-            StorageManager.Save(doc);
+            Assert.Equal(SeagullMessage.GetDescription(SeagullMessage.MsgNum.MSG1009), message());
+            Assert.Equal("Database", form.XmlDoc.SecurityStorage.Method);
+            StorageManager.Save(form.XmlDoc);
             Assert.True(SystemDatabase.HasSettings);
 
             SecurityXmlDoc read = StorageManager.GetSecurityXmlDocument();
