@@ -36,6 +36,11 @@ namespace Security.Tests
         [Fact]
         public void AllowingAnActionAllowsWhatItNeedsAndDenyingRunDeniesEverything()
         {
+            uint allBarTender = Bits(SecurityPermission.BarTender_Print, SecurityPermission.BarTender_Run,
+                SecurityPermission.BarTender_Administer, SecurityPermission.BarTender_ModifyDatabaseSetup,
+                SecurityPermission.BarTender_ModifyLabelDesign, SecurityPermission.BarTender_ModifyPageSetup,
+                SecurityPermission.BarTender_ModifyPrintDialogOptions, SecurityPermission.BarTender_RunXMLScript,
+                SecurityPermission.BarTender_SaveFormat, SecurityPermission.BarTender_SetLabelFormatPasswords);
             UserRightsReportControl grid = new UserRightsReportControl();
             int changes = 0;
             grid.ItemChecked += delegate { changes++; };
@@ -48,22 +53,12 @@ namespace Security.Tests
             Assert.Equal(1, changes);
 
             Ui.Check(grid, SecurityPermission.BarTender_Administer, Allow);
-            Assert.Equal(Bits(SecurityPermission.BarTender_Print, SecurityPermission.BarTender_Run,
-                SecurityPermission.BarTender_Administer, SecurityPermission.BarTender_ModifyDatabaseSetup,
-                SecurityPermission.BarTender_ModifyLabelDesign, SecurityPermission.BarTender_ModifyPageSetup,
-                SecurityPermission.BarTender_ModifyPrintDialogOptions, SecurityPermission.BarTender_RunXMLScript,
-                SecurityPermission.BarTender_SaveFormat, SecurityPermission.BarTender_SetLabelFormatPasswords),
-                grid.BarTenderAllowRights);
+            Assert.Equal(allBarTender, grid.BarTenderAllowRights);
 
             Ui.Check(grid, SecurityPermission.BarTender_Run, Deny);
 
             Assert.Equal(0u, grid.BarTenderAllowRights);
-            Assert.Equal(Bits(SecurityPermission.BarTender_Print, SecurityPermission.BarTender_Run,
-                SecurityPermission.BarTender_Administer, SecurityPermission.BarTender_ModifyDatabaseSetup,
-                SecurityPermission.BarTender_ModifyLabelDesign, SecurityPermission.BarTender_ModifyPageSetup,
-                SecurityPermission.BarTender_ModifyPrintDialogOptions, SecurityPermission.BarTender_RunXMLScript,
-                SecurityPermission.BarTender_SaveFormat, SecurityPermission.BarTender_SetLabelFormatPasswords),
-                grid.BarTenderDenyRights);
+            Assert.Equal(allBarTender, grid.BarTenderDenyRights);
             Assert.Equal(0u, grid.CommanderDenyRights);
         }
 
