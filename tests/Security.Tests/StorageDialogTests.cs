@@ -63,7 +63,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void RelativeAndLocalPathsAreRefused()
+        public void RelativeLocalAndBrokenFilesAreRefused()
         {
             ModifyStorageSecurityForm form = Open(new SecurityXmlDoc(), "relative.xml");
             Func<string> message = Ui.Answer(DialogResult.OK);
@@ -71,6 +71,13 @@ namespace Security.Tests
             Assert.StartsWith("Invalid shared file name format.", message());
 
             Ui.Get<TextBox>(form, "textBoxSharedFileName").Text = StorageManager.LocalFile;
+            message = Ui.Answer(DialogResult.OK);
+            Ui.Click(form, "buttonOK");
+            Assert.Equal(Seagull.Security.Properties.Resources.SharedFileLoadFailed, message());
+
+            string broken = Path.Combine(Folder, "broken.xml");
+            File.WriteAllText(broken, "<Other/>");
+            Ui.Get<TextBox>(form, "textBoxSharedFileName").Text = broken;
             message = Ui.Answer(DialogResult.OK);
             Ui.Click(form, "buttonOK");
             Assert.Equal(Seagull.Security.Properties.Resources.SharedFileLoadFailed, message());
