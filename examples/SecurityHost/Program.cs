@@ -14,7 +14,7 @@ internal static class Program
         {
             Console.WriteLine("commands: center [NoneOrUnknown|EnterprisePrintServer] | delay SECONDS | addkey |" +
                 " perm PERMISSION... | settings | logmsg XML | logimage FILE PAGE LABEL | msgenabled |" +
-                " props | dbenabled | dbupgrade | call ASSEMBLY TYPE METHOD [TYPENAME=VALUE...]");
+                " props | dbenabled | dbupgrade | call ASSEMBLY TYPE METHOD [TYPENAME=VALUE...] | native");
             return 1;
         }
         switch (args[0])
@@ -105,10 +105,42 @@ internal static class Program
                 object result = caller.InvokeMethod(args[2], args[3], parameters.ToArray());
                 Console.WriteLine(result == null ? "(null)" : result.ToString());
                 break;
+            case "native":
+                unsafe
+                {
+                    // One instance of each native value is copied into another, then released.
+                    byte* source = stackalloc byte[20];
+                    byte* target = stackalloc byte[20];
+                    for (int i = 0; i < 20; i++)
+                    {
+                        source[i] = (byte)(i + 1);
+                    }
+                    global::BtEdition.CopyFrom((global::BtEdition*)target, (global::BtEdition*)source);
+                    Console.WriteLine("BtEdition copied: " + Bytes(target));
+                    global::BtEdition.Release((global::BtEdition*)target);
+                    MRecipient.CopyFrom((MRecipient*)target, (MRecipient*)source);
+                    Console.WriteLine("MRecipient copied: " + Bytes(target));
+                    MRecipient.Release((MRecipient*)target);
+                    ATL.NativeValue.CopyFrom((ATL.NativeValue*)target, (ATL.NativeValue*)source);
+                    Console.WriteLine("NativeValue copied: " + Bytes(target));
+                    ATL.NativeValue.Release((ATL.NativeValue*)target);
+                    Console.WriteLine("released: " + Bytes(target));
+                }
+                break;
             default:
                 Console.WriteLine("unknown command " + args[0]);
                 return 1;
         }
         return 0;
+    }
+
+    private static unsafe string Bytes(byte* bytes)
+    {
+        string text = string.Empty;
+        for (int i = 0; i < 20; i++)
+        {
+            text += bytes[i] + " ";
+        }
+        return text;
     }
 }
