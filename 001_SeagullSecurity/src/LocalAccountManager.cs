@@ -38,7 +38,7 @@ namespace Seagull.Security
             // WMI error. With a null or empty name the query covers every local account, so a
             // result comes back only if there is just one.
             UserAccount userAccount = null;
-            string condition = string.Format(DomainCondition, EscapeWqlValue(Dns.GetHostName()));
+            string condition = string.Format(DomainCondition, EscapeWqlValue(Environment.MachineName));
 
             if (!string.IsNullOrEmpty(name))
             {
@@ -60,6 +60,8 @@ namespace Seagull.Security
                         break;
                     }
                 }
+                moc.Dispose();
+                mos.Dispose();
             }
             catch (Exception)
             {
@@ -109,7 +111,8 @@ namespace Seagull.Security
                 SelectQuery sq = new SelectQuery(className, condition);
                 ManagementObjectSearcher mos = new ManagementObjectSearcher(sq);
                 string caption;
-                foreach (ManagementObject mObject in mos.Get())
+                ManagementObjectCollection moc = mos.Get();
+                foreach (ManagementObject mObject in moc)
                 {
                     if (isWin2K)
                     {
@@ -117,7 +120,7 @@ namespace Seagull.Security
                         caption = mObject["Name"] as string;
                         // Case-insensitive prefix match, doing in code what LIKE 'name%' does in
                         // the query.
-                        if (!string.IsNullOrEmpty(caption) && caption.ToLower().StartsWith(name.ToLower()))
+                        if (string.IsNullOrEmpty(name) || (!string.IsNullOrEmpty(caption) && caption.ToLower().StartsWith(name.ToLower())))
                         {
                             accounts.Add(CreateUserAccount(mObject));
                         }
@@ -127,6 +130,8 @@ namespace Seagull.Security
                         accounts.Add(CreateUserAccount(mObject));
                     }
                 }
+                moc.Dispose();
+                mos.Dispose();
             }
             catch (Exception ex)
             {

@@ -245,6 +245,7 @@ namespace Seagull.Security
                 key.SetValue("Shared File Directory", _initialSharedFileDir);
                 textBoxSharedFileName.Text = dlg.FileName;
             }
+            key.Close();
         }
 
         private void checkBoxEnableSecurity_CheckedChanged(object sender, EventArgs e)

@@ -697,7 +697,8 @@ namespace Seagull.Security
             AxXtremeReportControl._DReportControlEvents_ItemCheckEvent e)
         {
             EnforcePermissionLinks(e.item);
-            ItemChecked(this, null);
+            if (ItemChecked != null)
+                ItemChecked(this, null);
         }
 
         #endregion

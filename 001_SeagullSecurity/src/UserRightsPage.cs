@@ -20,7 +20,7 @@ namespace Seagull.Security
             // When the selection becomes empty this timer delays disabling the controls. A
             // selection event that follows within 100 ms stops it first, so moving from one item
             // to another does not briefly disable the checkboxes.
-            _selectionTimer = new Timer();
+            _selectionTimer = new Timer(components);
             _selectionTimer.Interval = 100;
             _selectionTimer.Tick += new EventHandler(_selectionTimer_Tick);
             this.userListView.KeyDown += new KeyEventHandler(userListView_KeyDown);
@@ -174,6 +174,7 @@ namespace Seagull.Security
                     width = len;
                 }
             }
+            graphics.Dispose();
             width += 24;
 
             int max = userListView.Width - 4;

@@ -13,7 +13,7 @@ using Seagull.BtSystem;
 internal class SDSChannelRegistrar : System.IDisposable
 {
     // SDS channels
-    private static IpcChannel m_ipcChannel = null;
+    private static IChannel m_ipcChannel = null;
     /// <summary>
     /// Unregistered on dispose together with the IPC channel. It is only released when it is set.
     /// </summary>
@@ -54,8 +54,8 @@ internal class SDSChannelRegistrar : System.IDisposable
                 props["tokenImpersonationLevel"] = TokenImpersonationLevel.Impersonation;
 
                 // Registering a second channel named "ipc" in the same domain throws. The catch
-                // turns that into a false return.
-                ChannelServices.RegisterChannel(new IpcClientChannel(props, null), false);
+                // turns that into a false return. The registered channel is kept for UnregisterChannel.
+                ChannelServices.RegisterChannel(m_ipcChannel = new IpcClientChannel(props, null), false);
                 return true;
             }
         }

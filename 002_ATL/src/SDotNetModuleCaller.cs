@@ -55,7 +55,7 @@ internal class SDotNetModuleCaller
 
         // Call method
         if (myMethod != null)
-            return myMethod.Invoke(m_moduleAssembly, paramObjects);
+            return myMethod.Invoke(myMethod.IsStatic ? null : Activator.CreateInstance(myType), paramObjects);
         else
             return null;
     }

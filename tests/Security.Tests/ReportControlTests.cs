@@ -66,7 +66,6 @@ namespace Security.Tests
         public void ClearingAllowOnAChainClearsWhatDependsOnIt()
         {
             UserRightsReportControl grid = new UserRightsReportControl();
-            grid.ItemChecked += delegate { };
             grid.HistoryExplorerAllowRights = Bits(SecurityPermission.HistoryExplorer_Run,
                 SecurityPermission.HistoryExplorer_Reprint, SecurityPermission.HistoryExplorer_Administer);
 

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
 using System.Threading;
 using Seagull.Security;
 using Xunit;
@@ -61,6 +63,18 @@ namespace Security.Tests
             Assert.Contains("Messages=1", SMsgDataServices.GetServerProperties().ToString());
             Assert.True(SDbUpgradeAdvisor.IsEnabled());
             Assert.False(SDbUpgradeAdvisor.IsUpgradeRequired());
+        }
+
+        [Fact]
+        public void DisposingTheRegistrarReleasesTheChannelItRegistered()
+        {
+            Assert.True(SMsgDataServices.IsEnabled());
+
+            new SDSChannelRegistrar().Dispose();
+
+            Assert.Null(ChannelServices.GetChannel("ipc"));
+            ChannelServices.RegisterChannel(new IpcClientChannel(), false);
+            Assert.True(SMsgDataServices.IsEnabled());
         }
 
         [Fact]
