@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Management;
-using System.Net;
 
 namespace Seagull.Security
 {
