@@ -11,12 +11,12 @@ using Microsoft.VisualC;
 internal struct BtEdition
 {
     /// <summary>
-    /// Copies _that_ref into pThis. Both must point at valid instances.
+    /// Copies source into pThis. Both must point at valid instances.
     /// </summary>
     [SpecialName]
     public static unsafe void
-        CopyFrom(BtEdition* pThis, BtEdition* _that_ref) =>
-        Module1.xz(pThis, _that_ref);
+        CopyFrom(BtEdition* pThis, BtEdition* source) =>
+        NativeHelpers.CopyBtEdition(pThis, source);
 
     /// <summary>
     /// Releases what pThis holds. Call it once per instance.
@@ -24,5 +24,5 @@ internal struct BtEdition
     [SpecialName]
     public static unsafe void
         Release(BtEdition* pThis) =>
-        Module1.ya(pThis);
+        NativeHelpers.ReleaseBtEdition(pThis);
 }

@@ -12,12 +12,12 @@ using Microsoft.VisualC;
 internal struct MRecipient
 {
     /// <summary>
-    /// Copies _that_ref into pThis. Both must point at valid instances.
+    /// Copies source into pThis. Both must point at valid instances.
     /// </summary>
     [SpecialName]
     public static unsafe void
-        CopyFrom(MRecipient* pThis, MRecipient* _that_ref) =>
-        Module1.abb(pThis, _that_ref);
+        CopyFrom(MRecipient* pThis, MRecipient* source) =>
+        NativeHelpers.CopyMRecipient(pThis, source);
 
     /// <summary>
     /// Releases what pThis holds. Call it once per instance.
@@ -25,5 +25,5 @@ internal struct MRecipient
     [SpecialName]
     public static unsafe void
         Release(MRecipient* pThis) =>
-        Module1.abc(pThis);
+        NativeHelpers.ReleaseMRecipient(pThis);
 }

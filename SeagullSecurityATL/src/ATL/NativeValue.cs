@@ -13,13 +13,13 @@ namespace ATL
     internal struct NativeValue
     {
         /// <summary>
-        /// Copies the native value from _that_ref into pThis. Both pointers must refer to valid
+        /// Copies the native value from source into pThis. Both pointers must refer to valid
         /// instances.
         /// </summary>
         [SpecialName]
         public static unsafe void
-            CopyFrom(NativeValue* pThis, NativeValue* _that_ref) =>
-            Module1.xm(pThis, _that_ref);
+            CopyFrom(NativeValue* pThis, NativeValue* source) =>
+            NativeHelpers.CopyNativeValue(pThis, source);
 
         /// <summary>
         /// Releases what pThis holds. Call it once per instance, and do not use the instance
@@ -28,6 +28,6 @@ namespace ATL
         [SpecialName]
         public static unsafe void
             Release(NativeValue* pThis) =>
-            Module1.xn(pThis);
+            NativeHelpers.ReleaseNativeValue(pThis);
     }
 }

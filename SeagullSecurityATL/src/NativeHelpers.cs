@@ -4,34 +4,34 @@ using System;
 /// The native helpers behind BtEdition, MRecipient and ATL.NativeValue: each copies the native
 /// bytes of one instance into another, or releases (clears) one.
 /// </summary>
-internal static unsafe class Module1
+internal static unsafe class NativeHelpers
 {
-    internal static void xz(BtEdition* pThis, BtEdition* _that_ref)
+    internal static void CopyBtEdition(BtEdition* pThis, BtEdition* source)
     {
-        Copy(pThis, _that_ref, sizeof(BtEdition));
+        Copy(pThis, source, sizeof(BtEdition));
     }
 
-    internal static void ya(BtEdition* pThis)
+    internal static void ReleaseBtEdition(BtEdition* pThis)
     {
         Clear(pThis, sizeof(BtEdition));
     }
 
-    internal static void abb(MRecipient* pThis, MRecipient* _that_ref)
+    internal static void CopyMRecipient(MRecipient* pThis, MRecipient* source)
     {
-        Copy(pThis, _that_ref, sizeof(MRecipient));
+        Copy(pThis, source, sizeof(MRecipient));
     }
 
-    internal static void abc(MRecipient* pThis)
+    internal static void ReleaseMRecipient(MRecipient* pThis)
     {
         Clear(pThis, sizeof(MRecipient));
     }
 
-    internal static void xm(ATL.NativeValue* pThis, ATL.NativeValue* _that_ref)
+    internal static void CopyNativeValue(ATL.NativeValue* pThis, ATL.NativeValue* source)
     {
-        Copy(pThis, _that_ref, sizeof(ATL.NativeValue));
+        Copy(pThis, source, sizeof(ATL.NativeValue));
     }
 
-    internal static void xn(ATL.NativeValue* pThis)
+    internal static void ReleaseNativeValue(ATL.NativeValue* pThis)
     {
         Clear(pThis, sizeof(ATL.NativeValue));
     }
