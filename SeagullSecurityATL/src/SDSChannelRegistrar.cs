@@ -23,7 +23,7 @@ internal class SDSChannelRegistrar : System.IDisposable
     private static Settings m_settings = new Settings(); 
 
     /// <summary>
-    /// Satic constructor
+    /// Static constructor
     /// </summary>
     static SDSChannelRegistrar()
     {

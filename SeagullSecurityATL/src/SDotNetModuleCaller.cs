@@ -39,12 +39,12 @@ internal class SDotNetModuleCaller
         Type myType = m_moduleAssembly.GetType(typeName);
 
         // Get the method to call 
-        int paramLenght = (parameters != null) ? parameters.Length : 0;
+        int paramLength = (parameters != null) ? parameters.Length : 0;
         // A null parameters array is treated as a call with no arguments.
-        Type[] paramTypes = new Type[paramLenght];
-        Object []paramObjects = new Object[paramLenght];
+        Type[] paramTypes = new Type[paramLength];
+        Object []paramObjects = new Object[paramLength];
 
-        for (int i=0; i<paramLenght; i++ )
+        for (int i=0; i<paramLength; i++ )
         {
             paramTypes[i] = Type.GetType(parameters[i].TypeName);
             paramObjects[i] = parameters[i].Value;

@@ -17,9 +17,7 @@ internal class SMsgDataServices : System.IDisposable
     {
         // xml must point at a null-terminated UTF-16 string. A null pointer yields a null string,
         // which is passed on.
-        IntPtr populateXmlPointer = new IntPtr(xml);
-
-        return LogMessageXml(Marshal.PtrToStringUni(populateXmlPointer));
+        return LogMessageXml(Marshal.PtrToStringUni(new IntPtr(xml)));
     }
 
     /// <summary>
