@@ -223,10 +223,10 @@ namespace Seagull.Security
             // Any other Method value leaves xmlDoc null and is handled like a failed fetch below.
             switch (doc.SecurityStorage.Method)
             {
-                case "Local":
+                case SecurityStorageElement.MethodOption.Local:
                     xmlDoc = doc;
                     break;
-                case "File":
+                case SecurityStorageElement.MethodOption.File:
                     xmlDoc = GetSecurityXmlFile(doc.SecurityStorage.FileName, ref errMsg);
 
                     // Preserve the encryption keys; they are shared among the
@@ -234,7 +234,7 @@ namespace Seagull.Security
                     if (xmlDoc != null)
                         xmlDoc.EncryptionKeys = doc.EncryptionKeys;
                     break;
-                case "Database":
+                case SecurityStorageElement.MethodOption.Database:
                     xmlDoc = SystemDatabase.GetSecurityXmlDocument(ref errMsg);
 
                     // Preserve the encryption keys; they are shared among the
@@ -248,7 +248,7 @@ namespace Seagull.Security
             // rights are first replaced by a single Everyone entry.
             if (xmlDoc == null)
             {
-                if (doc.SecurityStorage.ErrorHandling == "Deny_All")
+                if (doc.SecurityStorage.ErrorHandling == SecurityStorageElement.ErrorHandlingOption.Deny)
                 {
                     doc.UserRights.Clear();
 
@@ -432,9 +432,9 @@ namespace Seagull.Security
         {
             get
             {
-                // new DateTime(0) is returned if the time cannot be read. For a missing file,
+                // DateTime.MinValue is returned if the time cannot be read. For a missing file,
                 // File.GetLastWriteTime returns its own placeholder time rather than throwing.
-                DateTime updateTime = new DateTime(0);
+                DateTime updateTime = DateTime.MinValue;
 
                 if (_xmlFile_mutex.WaitOne())
                 {
@@ -489,7 +489,7 @@ namespace Seagull.Security
 
                     switch (document.SecurityStorage.Method)
                     {
-                        case "File":
+                        case SecurityStorageElement.MethodOption.File:
                             // if the Security folder does not exists, create it.
                             // This addresses the issue of some file types not getting registered on
                             // the first update, but does not address if the directory is deleted
@@ -511,7 +511,7 @@ namespace Seagull.Security
                             }
 
                             break;
-                        case "Database":
+                        case SecurityStorageElement.MethodOption.Database:
                             // fileXmlData contains no encryption section, so it is
                             // used for the database save.
                             SystemDatabase.SaveSecurityXml(fileXmlData);
