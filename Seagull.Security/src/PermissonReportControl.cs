@@ -454,15 +454,15 @@ namespace Seagull.Security
 
             // Create the columns
             _columnActionCheckbox = reportControl.Columns.Add(
-                                        0, string.Empty, 8, true);
+                                        ColumnIndex.ActionCheckbox, string.Empty, 8, true);
             _columnAction = reportControl.Columns.Add(
-                                        1, Properties.Resources._Action, _actionColumnWidth, true);
+                                        ColumnIndex.Action, Properties.Resources._Action, _actionColumnWidth, true);
             _columnApplication = reportControl.Columns.Add(
-                                        2, Properties.Resources._Application, 5, true);
+                                        ColumnIndex.Application, Properties.Resources._Application, 5, true);
             _columnAllowCheckbox = reportControl.Columns.Add(
-                                        3, Properties.Resources._Allow, 30, true);
+                                        ColumnIndex.AllowCheckbox, Properties.Resources._Allow, 30, true);
             _columnDenyCheckbox = reportControl.Columns.Add(
-                                        4, Properties.Resources._Deny, 30, true);
+                                        ColumnIndex.DenyCheckbox, Properties.Resources._Deny, 30, true);
 
             // Initialize the columns
             _columnActionCheckbox.Visible = false;
@@ -609,13 +609,13 @@ namespace Seagull.Security
             SecurityPermission changedPermission = (SecurityPermission)(item.Record.Tag);
 
             // Ensure that adding one permission to the one of the checkboxes removes it from the other
-            bool checkappIsAllow = item.Index == ColumnIndex.AllowCheckbox;
+            bool changedIsAllow = item.Index == ColumnIndex.AllowCheckbox;
 
             if (item.Checked)
             {
                 // The opposite box in the same row. Clearing it is cascaded too, so clearing Deny
                 // here also clears Deny on the keys that list this permission.
-                int checkedColumn = (checkappIsAllow) ? ColumnIndex.DenyCheckbox : ColumnIndex.AllowCheckbox;
+                int checkedColumn = (changedIsAllow) ? ColumnIndex.DenyCheckbox : ColumnIndex.AllowCheckbox;
 
                 XtremeReportControl.ReportRecordItem checkBox = item.Record[checkedColumn];
 
@@ -629,7 +629,7 @@ namespace Seagull.Security
             // True when Allow was checked or Deny was cleared. Such changes spread to the keys
             // whose lists contain the changed permission. Otherwise Allow was cleared or Deny was
             // checked, and the change spreads to the permissions the changed one lists.
-            if (item.Checked == checkappIsAllow)
+            if (item.Checked == changedIsAllow)
             {
                 foreach (XtremeReportControl.ReportRecord record in reportControl.Records)
                 {

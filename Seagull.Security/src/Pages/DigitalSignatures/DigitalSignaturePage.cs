@@ -14,10 +14,10 @@ namespace Seagull.Security.Pages.DigitalSignatures
         {
             InitializeComponent();
 
-            // Only the Action column, index 0, is shown. Columns 3 and 4 are hidden.
+            // Only the Action column, index 0, is shown. The Allow and Deny columns are hidden.
             digitalSignatureReportControl.ShowColumn(CheckIndex.Action, true);
-            digitalSignatureReportControl.ShowColumn(3, false);
-            digitalSignatureReportControl.ShowColumn(4, false);
+            digitalSignatureReportControl.ShowColumn(PermissonReportControl.ColumnIndex.AllowCheckbox, false);
+            digitalSignatureReportControl.ShowColumn(PermissonReportControl.ColumnIndex.DenyCheckbox, false);
 
             digitalSignatureReportControl.InitializeReport();
             digitalSignatureReportControl.ItemChecked += new EventHandler(digitalSignatureReportControl_ItemChecked);
