@@ -39,7 +39,7 @@ namespace Seagull.Security
         /// <summary>
         /// Attached to the comments box; the OK state depends on the password alone.
         /// </summary>
-        private void textEncryptionKey_TextChanged(object sender, EventArgs e)
+        private void textComments_TextChanged(object sender, EventArgs e)
         {
             EnableOK();
         }
@@ -88,7 +88,7 @@ namespace Seagull.Security
             // 
             resources.ApplyResources(this.textComments, "textComments");
             this.textComments.Name = "textComments";
-            this.textComments.TextChanged += new System.EventHandler(this.textEncryptionKey_TextChanged);
+            this.textComments.TextChanged += new System.EventHandler(this.textComments_TextChanged);
             // 
             // buttonOK
             // 

@@ -113,19 +113,19 @@ namespace Seagull.Security
                     }
                 }
 
-                bool print = false;
+                bool accepted = false;
 
                 if (securityEnabled)
                 {
                     SecurityCenterForm form = new SecurityCenterForm(_xmlDoc, _edition);
                     if (form.ShowDialog(parent) == DialogResult.OK)
                     {
-                        print = true;
+                        accepted = true;
                     }
                 }
 
                 // True only when SecurityCenterForm closes with OK.
-                return print;
+                return accepted;
 
             }
             catch (System.Exception)
