@@ -182,11 +182,6 @@ namespace Seagull.Security
             account = new UserAccount();
             // set account type from className
             account.AccountType = className == Win32_UserAccount ? SecurityAccountType.User : SecurityAccountType.Group;
-            if (account.AccountType == SecurityAccountType.User)
-            {
-                // retrieve full users name
-                object fullName = mObject["FullName"];
-            }
             // Property Name
             // Specifies the name of an object. For user accounts, this property value specifies a user's
             // logon name.

@@ -236,7 +236,7 @@ namespace Seagull.Security
             _initialSharedFileDir = key.GetValue("Shared File Directory") as string;
             if (string.IsNullOrEmpty(_initialSharedFileDir))
             {
-                _initialSharedFileDir = StorageManager.LocalFile; ;
+                _initialSharedFileDir = StorageManager.LocalFile;
             }
             dlg.InitialDirectory = _initialSharedFileDir;
             if (dlg.ShowDialog() == DialogResult.OK)

@@ -134,7 +134,7 @@ namespace Seagull.Security
                 {
                     show.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
                     if (parent != null)
-                        return show.ShowDialog(parent as IWin32Window);
+                        return show.ShowDialog(parent);
                     return show.ShowDialog();
                 }
             }
